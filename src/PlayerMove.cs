@@ -81,7 +81,7 @@ public class PlayerMove : MonoBehaviour
                 }
             }
         }
-        anim.SetBool("IsRun", true);
+        anim.SetBool("IsRun", LetCamera);
        
     }
 
