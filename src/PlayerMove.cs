@@ -60,7 +60,7 @@ public class PlayerMove : MonoBehaviour
         }
         if (!moved && position == -1)
         {
-            if (Input.GetKey(KeyCode.D) || Input.GetKeyDown(KeyCode.RightArrow))
+            if (Input.GetKeyDown(KeyCode.D) || Input.GetKeyDown(KeyCode.RightArrow))
             {
                 if (LetCamera)
                 {
@@ -72,7 +72,7 @@ public class PlayerMove : MonoBehaviour
         }
         if (!moved && position == 1)
         {
-            if (Input.GetKey(KeyCode.A) || Input.GetKeyDown(KeyCode.LeftArrow))
+            if (Input.GetKeyDown(KeyCode.A) || Input.GetKeyDown(KeyCode.LeftArrow))
             {
                 if (LetCamera)
                 {

@@ -126,7 +126,6 @@ public static class Input
     internal static HashSet<KeyCode> pressed = new();
     // The host presses a key for the coming frame.
     public static void Press(KeyCode key) => pressed.Add(key);
-    public static bool GetKey(KeyCode key) => pressed.Contains(key);
     public static bool GetKeyDown(KeyCode key) => pressed.Contains(key);
 }
 
