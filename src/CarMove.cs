@@ -1,5 +1,4 @@
 using UnityEngine;
-using Random = System.Random;
 
 public class CarMove : MonoBehaviour
 {
@@ -18,10 +17,10 @@ public class CarMove : MonoBehaviour
         minRespawn = GameObject.FindGameObjectWithTag("min");
         maxRespawn = GameObject.FindGameObjectWithTag("max");
         // Spawns at a random x between the two tagged respawn markers.
-        PosX = UnityEngine.Random.Range(minRespawn.transform.position.x, maxRespawn.transform.position.x);
+        PosX = Random.Range(minRespawn.transform.position.x, maxRespawn.transform.position.x);
         // The integer overload excludes the upper bound, so this yields 1, 2 or 3, mapped below to
         // the three lanes.
-        PosZ = UnityEngine.Random.Range(1, 4);
+        PosZ = Random.Range(1, 4);
         if (PosZ == 1)
         {
             PosZ = 0;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Random = System.Random;
 
 public class Spawn : MonoBehaviour
 {
@@ -14,7 +13,7 @@ public class Spawn : MonoBehaviour
         if (col.gameObject.tag=="car")
         {
             // Upper bound excluded: 1, 2 or 3, each picking one colour.
-            int random = UnityEngine.Random.Range(1, 4);
+            int random = Random.Range(1, 4);
             if (random == 1)
             {
                 Instantiate(blueCar);
